@@ -125,7 +125,7 @@ namespace Assets.InputSystem
         {
             if (PlayerInput.Menu.enabled)
             {
-                PlayerInput.Menu.Disable();
+                PlayerInput.Disable();
 
                 if (stage == 6)
                 {
