@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            (target as GameObject ?? ((Component)target).gameObject).kept = true;
+            ((GameObject)target).kept = true;
         }
     }
 
@@ -92,12 +92,8 @@ namespace UnityEngine
     public class Transform : Component
     {
         private readonly List<Transform> children = new List<Transform>();
-        private Transform parent;
-
         public void SetParent(Transform parent)
         {
-            this.parent?.children.Remove(this);
-            this.parent = parent;
             parent.children.Add(this);
         }
 
