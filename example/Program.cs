@@ -22,7 +22,7 @@ string MapsOn() => $"[{string.Join(" ", PlayerInputManager.PlayerInput.Maps.Wher
 
 new WeaponAK().Unlock();
 new WeaponUZI().Unlock();
-Console.WriteLine($"Unlocked: AK {new WeaponAK().IsUnlocked}, UZI {new WeaponUZI().IsUnlocked}, Glock {new WeaponGlock().IsUnlocked}");
+Console.WriteLine($"Unlocked: AK {new WeaponAK().IsUnlocked}, UZI {new WeaponUZI().IsUnlocked}, Glock {new WeaponGlock().IsUnlocked}, shotgun {new WeaponShootgun().IsUnlocked}");
 
 var shooting = new GameObject("Player") { tag = "Player" }.AddComponent<Ch_Shooting>();
 var menuObject = Off("WeapMenu");

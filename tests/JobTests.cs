@@ -170,6 +170,7 @@ public class JobTests
         Assert.False(snipe.IsUnlocked);
         Assert.True(new WeaponSnipe().IsUnlocked);
         Assert.False(Menu().butsnipe.activeSelf);
+        Assert.True(((Weapon)new WeaponShootgun()).IsUnlocked);
     }
 
     private static GameObject Hint(out GameObject child, Sprite[] gamepad, Sprite[] keyboard)

@@ -25,7 +25,7 @@ namespace Assets.Scripts.Weapon
             this.isUnlocked=true;
         }
 
-        public bool IsUnlocked
+        public virtual bool IsUnlocked
         {
             get
             {

@@ -6,10 +6,9 @@ namespace Assets.Scripts.Weapon
     internal class WeaponShootgun : Weapon
     {
         /// <summary>
-        /// This field hides the inherited IsUnlocked only inside this class; reads through Weapon
-        /// still check PlayerPrefs under "NONE".
+        /// The shotgun needs no unlock, so IsUnlocked is true however it is read.
         /// </summary>
-        bool IsUnlocked = true;
+        public override bool IsUnlocked => true;
         public WeaponShootgun(int ammo =20)
         {
             this.NameUnlocked= "NONE";
