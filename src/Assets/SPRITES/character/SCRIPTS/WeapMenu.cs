@@ -130,10 +130,10 @@ namespace Assets.SPRITES.character.SCRIPTS
         /// <summary>
         /// A missing key reads as 0, so a weapon stays locked until the key is set to 1.
         /// </summary>
-        void EnableWeapon(string name, GameObject gameObject)
+        void EnableWeapon(string key, GameObject button)
         {
-            if (PlayerPrefs.GetInt(name) == 1){
-                gameObject.SetActive(true);
+            if (PlayerPrefs.GetInt(key) == 1){
+                button.SetActive(true);
             }
         }
     }
