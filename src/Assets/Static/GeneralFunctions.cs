@@ -50,12 +50,12 @@ namespace Assets.Static
             PlayerInputManager.Restart();
         }
 
-        public static IEnumerator AsyncLoad(string val, GameObject loadpan, Slider bar)
+        public static IEnumerator AsyncLoad(string scene, GameObject loadPanel, Slider bar)
         {
             PlayerInputManager.OpenLoad();
             Time.timeScale = 0f;
-            loadpan.SetActive(true);
-            AsyncOperation async = SceneManager.LoadSceneAsync(val);
+            loadPanel.SetActive(true);
+            AsyncOperation async = SceneManager.LoadSceneAsync(scene);
             // Unity holds the load at 0.9 progress until activation is allowed; the loop switches
             // it on once that point is reached.
             async.allowSceneActivation = false;
