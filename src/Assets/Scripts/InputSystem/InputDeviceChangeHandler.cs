@@ -37,18 +37,10 @@ namespace Assets.Scripts.InputSystem
             // hint is ever drawn.
             buttonImage = transform.GetChild(0).gameObject;
 
-            var sprite = this.buttonImage.GetComponent<SpriteRenderer>();
-            if (sprite != null)
+            this.spriteRenderer = this.buttonImage.GetComponent<SpriteRenderer>();
+            if (this.spriteRenderer == null)
             {
-                this.spriteRenderer = sprite; 
-            }
-            else
-            {
-                var im = this.buttonImage.GetComponent<Image>();
-                if (im != null)
-                {
-                    this.image = im;
-                }
+                this.image = this.buttonImage.GetComponent<Image>();
             }
         
             var control = FindObjectOfType<PlayerInput>();
