@@ -1,4 +1,4 @@
-// The start: does Unity's part for the game's scripts on the stand-in in stubs/ (builds what a
+// Example: does Unity's part for the game's scripts on the stand-in in stubs/ (builds what a
 // scene would hold, delivers input, plays frames) and prints what the game's code did.
 using System;
 using System.Linq;

@@ -13,11 +13,11 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, then the rules they rest on; each starts from a clean state.
+/// One test for each thing the scripts do, then the rules they rest on; each starts from a clean state.
 /// </summary>
-public class JobTests
+public class ScriptTests
 {
-    public JobTests()
+    public ScriptTests()
     {
         Host.Unload();
         PlayerPrefs.DeleteAll();
